@@ -1,0 +1,9 @@
+namespace BusinessLogic.Opponents
+{
+    /// <summary>
+    /// Placeholder type with no members.
+    /// </summary>
+    internal class OpponentMounthInfo
+    {
+    }
+}

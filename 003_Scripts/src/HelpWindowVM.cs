@@ -1,0 +1,14 @@
+using UnityEngine;
+using Assets.Scripts;
+using UnityEngine.UI;
+
+public class HelpWindowVM : MonoBehaviour
+{
+    public void ShowHelp(string text)
+    {
+        // The window is shown before the text is set; both act on the same hierarchy under this
+        // object.
+        Assets.Scripts.Utils.FindDeepComponent<ClosableWindow>(this.transform).Show();
+        Utils.SetDeepChildText(gameObject, "HelpText", text);
+    }
+}

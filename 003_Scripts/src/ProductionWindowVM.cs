@@ -1,0 +1,61 @@
+using System.Linq;
+using Assets.Scripts.Guild;
+using BusinessLogic;
+using BusinessLogic.Machines;
+using BusinessLogic.Orders;
+using UnityEngine;
+
+
+/// <summary>
+/// Machine window: the list of current orders and the recipes the machine can produce.
+/// </summary>
+public class ProductionWindowVM : MonoBehaviour
+{
+    private Machine _machine;
+
+    public void Initialize(Machine machine)
+    {
+        _machine = machine;
+        RefreshOrders();
+        // The order list is fully rebuilt on every change to the order keeper.
+        _machine.OrdersKeeper.Changed += (sender, args) => { RefreshOrders(); };
+
+        var recipesList = Assets.Scripts.Utils.FindDeepChild(transform, "RecipesList").GetComponent<ListController>();
+        recipesList.Clear();
+        // Recipes are sorted by product name so their order is stable.
+        var orderedProducts = machine.Recipes.OrderBy(p => p.ResultProductSet.ProductName);
+        foreach (var product in orderedProducts)
+        {
+            var recipeItem = recipesList.AddItem().GetComponent<RecipeItemVM>();
+            recipeItem.Initialize(product, _machine.OrdersKeeper);
+        }
+        recipesList.UpdateLayout();
+    }
+
+    private void RefreshOrders()
+    {
+        var currentOrdersList = Assets.Scripts.Utils.FindDeepChild(transform, "CurrentOrdersList")
+            .GetComponent<ListController>();
+        currentOrdersList.Clear();
+        // Fixed orders come before infinite ones, following the method's name.
+        var ordersVMs = _machine.OrdersKeeper.GetFixedBeforeInfinite();
+        foreach (var order in ordersVMs)
+        {
+            var orderItem = currentOrdersList.AddItem().GetComponent<ProductionOrderVM>();
+            orderItem.Initialize(order);
+        }
+        currentOrdersList.UpdateLayout();
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}

@@ -1,0 +1,45 @@
+using System.Linq;
+using BusinessLogic;
+using BusinessLogic.Commands;
+using UnityEngine;
+
+/// <summary>
+/// Lists the recipes for sale, sorted by product name.
+/// </summary>
+public class RecipeMarketWindowVM : MonoBehaviour
+{
+    /// <summary>
+    /// This overload has an empty body.
+    /// </summary>
+    public void Initialize(RecipeMarket recipeMarket)
+    {
+        
+    }
+
+    public void Initialize(GetRecipeMarketPositionsCommand getRecipeMarketPositionsCommand, BuyRecipeCommand buyRecipeCommand)
+    {
+        var recipesList = Assets.Scripts.Utils.FindDeepChild(transform, "RecipesList")
+            .GetComponent<Assets.Scripts.Guild.ListController>();
+        // Clearing first keeps repeated Initialize calls from adding duplicate rows.
+        recipesList.Clear();
+        var orderedProducts = getRecipeMarketPositionsCommand.Execute().OrderBy(p => p.Recipe.ResultProductSet.ProductName);
+        foreach (var product in orderedProducts)
+        {
+            var recipeMarketPosition = recipesList.AddItem().GetComponent<Assets.Scripts.RecipeMarketPositionVM>();
+            recipeMarketPosition.Initialize(product, buyRecipeCommand);
+        }
+        recipesList.UpdateLayout();
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+}
