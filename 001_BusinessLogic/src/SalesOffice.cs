@@ -115,7 +115,7 @@ namespace BusinessLogic
                 {
                     // Market.Sell returns a zero-count set when the money falls short, and that
                     // set is saved here and used to reduce the order.
-                    _market.Sell(_player, productSet);
+                    productSet = _market.Sell(_player, productSet);
                     _store.Save(productSet);
                 }
                 else
