@@ -41,6 +41,16 @@ namespace Melranex.Tests
             return game;
         }
 
+        /// <summary>
+        /// Buys the workplace into the first room and hires its employee.
+        /// </summary>
+        public IWorkPlace Staffed(string workplace)
+        {
+            Commander.BuyWorkplaceCommand.Execute(workplace, Room(0));
+            Commander.HireCommand.Execute(Room(0));
+            return Room(0).WorkPlace;
+        }
+
         public Credit TakeCredit(decimal sum)
         {
             var credit = new Credit(sum, 20, 12);

@@ -137,11 +137,8 @@ namespace Melranex.Tests
         public void MachineProducesTheOrderFromStoredIngredients()
         {
             var game = Game.Playing();
-            var room = game.Room(0);
             var store = game.Player.House.Store;
-            game.Commander.BuyWorkplaceCommand.Execute(Names.NailMachine, room);
-            game.Commander.HireCommand.Execute(room);
-            var machine = (Machine)room.WorkPlace;
+            var machine = (Machine)game.Staffed(Names.NailMachine);
             store.Save(new ProductSet(Names.Iron, 1));
 
             machine.OrdersKeeper.AddOrder(Names.Nail, 10);
@@ -156,11 +153,8 @@ namespace Melranex.Tests
         public void SalesOfficeBuysIntoTheStoreAndSellsFromIt()
         {
             var game = Game.Playing();
-            var room = game.Room(0);
             var store = game.Player.House.Store;
-            game.Commander.BuyWorkplaceCommand.Execute(Names.SalesOffice, room);
-            game.Commander.HireCommand.Execute(room);
-            var office = (SalesOffice)room.WorkPlace;
+            var office = (SalesOffice)game.Staffed(Names.SalesOffice);
             var money = game.Player.Money;
             var price = game.Info.Market.GetSellPrice(Names.Iron);
 
@@ -183,10 +177,7 @@ namespace Melranex.Tests
         public void SalesOfficeStoresNothingItCouldNotPayFor()
         {
             var game = Game.Playing();
-            var room = game.Room(0);
-            game.Commander.BuyWorkplaceCommand.Execute(Names.SalesOffice, room);
-            game.Commander.HireCommand.Execute(room);
-            var office = (SalesOffice)room.WorkPlace;
+            var office = (SalesOffice)game.Staffed(Names.SalesOffice);
             office.OrdersKeeper.AddFixedBuy(Names.Iron, 1);
             game.Manager.Update(0.5f);
 
