@@ -1,8 +1,10 @@
 // A stand-in for the Unity engine: input, time, camera, sprites, sound and assets, with only the
-// members that 003_Scripts calls. Where Unity would draw, play a sound, load an asset or hit-test,
-// it does nothing; the input and time it reports are whatever has been set.
+// members that 003_Scripts calls. Where Unity would draw, play a sound or load an asset, it does
+// nothing; a hit test finds the colliders' boxes; the input and time it reports are whatever has
+// been set.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -47,8 +49,22 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A box of the given size (as BoxCollider2D's size) centred on its object's place in the world.
+    /// </summary>
     public class Collider2D : Behaviour
     {
+        public Vector2 size { get; set; }
+
+        internal bool OverlapPoint(Vector2 point)
+        {
+            var center = new Vector3();
+            for (var t = transform; t != null; t = t.parent)
+            {
+                center += t.position;
+            }
+            return Math.Abs(point.x - center.x) <= size.x / 2 && Math.Abs(point.y - center.y) <= size.y / 2;
+        }
     }
 
     /// <summary>
@@ -94,16 +110,22 @@ namespace UnityEngine
     public static class Physics2D
     {
         /// <summary>
-        /// There are no colliders to hit here.
+        /// Hits the first active collider, in tree order, whose box holds the origin; the direction
+        /// is not followed.
         /// </summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            return new RaycastHit2D();
+            return new RaycastHit2D(Object.FindObjectsOfType<Collider2D>().FirstOrDefault(c => c.OverlapPoint(origin)));
         }
     }
 
     public struct RaycastHit2D
     {
+        internal RaycastHit2D(Collider2D collider)
+        {
+            this.collider = collider;
+        }
+
         public Collider2D collider { get; }
     }
 

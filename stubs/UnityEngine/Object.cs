@@ -1,7 +1,8 @@
 // A stand-in for the Unity engine, not Unity itself: an in-memory tree of game objects and their
-// components, with only the members that 003_Scripts calls. Nothing is drawn, and positions are
-// plain vectors with no world transform. Searches among children include inactive objects; the
-// scene-wide searches (FindObjectOfType, FindObjectsOfType, GameObject.Find) see active ones only.
+// components, with only the members that 003_Scripts calls. Nothing is drawn, and each position is
+// a plain vector relative to the parent, with no rotation or scale. Searches among children include
+// inactive objects; the scene-wide searches (FindObjectOfType, FindObjectsOfType, GameObject.Find)
+// see active ones only.
 using System;
 using System.Collections;
 using System.Collections.Generic;

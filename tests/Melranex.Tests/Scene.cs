@@ -23,6 +23,11 @@ namespace Melranex.Tests
             return Child(parent, name).AddComponent<T>();
         }
 
+        public static T Get<T>(GameObject parent, string name)
+        {
+            return Assets.Scripts.Utils.FindDeepChild(parent.transform, name).GetComponent<T>();
+        }
+
         public static Text Text(GameObject parent, string name)
         {
             return Child<Text>(parent, name);

@@ -6,6 +6,7 @@ using BusinessLogic.Credits;
 using BusinessLogic.Machines;
 using BusinessLogic.Orders;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -29,14 +30,12 @@ namespace Melranex.Tests
             var game = new Game();
             game.TakeCredit(200);
             game.Manager.Update();
-            var houseObject = new GameObject("House");
-            new GameObject("HouseBuilder").AddComponent<HouseBuilder>().RoomPrefab = RoomPrefab();
-            var window = Scene.Window<SelectHouseWindowVM>("SelectHouseWindow", out var panel);
-            var close = Scene.Child<Button>(panel, "CloseButton");
-            var width = SpinBox(panel, "WidthSpinBox");
-            var floors = SpinBox(panel, "FloorsSpinBox");
-            var ok = Scene.Child<Button>(panel, "OkButton");
-            Scene.Text(panel, "PriceText");
+            var houseObject = House();
+            var window = SelectHouseWindow(out var panel);
+            var close = Scene.Get<Button>(panel, "CloseButton");
+            var width = Scene.Get<SpinBox>(panel, "WidthSpinBox");
+            var floors = Scene.Get<SpinBox>(panel, "FloorsSpinBox");
+            var ok = Scene.Get<Button>(panel, "OkButton");
 
             window.Initialize(game.Commander.BuildHouseCommand);
             window.GetComponent<ClosableWindow>().Show();
@@ -77,8 +76,7 @@ namespace Melranex.Tests
         {
             var game = Game.Playing();
             var room = game.Room(0);
-            var window = Scene.Window<WorkplaceVM>("WorkplaceWindow", out var panel);
-            Scene.List(panel, "WorkplacesList", Scene.Prefab<Button>("WorkplaceRow", "NameText", "PriceText"));
+            var window = WorkplaceWindow(out var panel);
             var closable = window.GetComponent<ClosableWindow>();
 
             window.Initialize(room, game.Commander.BuyWorkplaceCommand, game.Commander.GetWorkplacesPricesCommand,
@@ -86,7 +84,7 @@ namespace Melranex.Tests
             closable.Show();
             var rows = panel.GetComponentsInChildren<Button>();
             Assert.Equal(6, rows.Length);
-            var nailMachine = rows.Single(r => Scene.TextOf(r, "NameText") == Names.NailMachine);
+            var nailMachine = Row(panel, Names.NailMachine);
             Assert.Equal("55.00$", Scene.TextOf(nailMachine, "PriceText"));
             nailMachine.onClick.Invoke();
 
@@ -173,13 +171,11 @@ namespace Melranex.Tests
         public void NewCreditWindowTakesTheCreditForTheChosenMonths()
         {
             var game = new Game();
-            var window = Scene.Window<NewCreditWindowVM>("NewCreditWindow", out var panel);
-            var close = Scene.Child<Button>(panel, "CloseButton");
-            var sum = Scene.Child<InputField>(panel, "SumInputField");
-            var months = SpinBox(panel, "NumberOfMounthsSpinBox");
-            Scene.Text(panel, "RateText");
-            Scene.Text(panel, "MounthPayText");
-            var getIt = Scene.Child<Button>(panel, "GetItButton");
+            var window = NewCreditWindow(out var panel);
+            var close = Scene.Get<Button>(panel, "CloseButton");
+            var sum = Scene.Get<InputField>(panel, "SumInputField");
+            var months = Scene.Get<SpinBox>(panel, "NumberOfMounthsSpinBox");
+            var getIt = Scene.Get<Button>(panel, "GetItButton");
 
             window.Initialize(game.Info.CreditManager, false);
             window.GetComponent<ClosableWindow>().Show();
@@ -207,6 +203,109 @@ namespace Melranex.Tests
             months.Value = 1;
             months.Decrease();
             Assert.Equal(1, months.Value);
+        }
+
+        [Fact]
+        public void GameManagerStartsTheGameAndAClickOnARoomOpensItsWorkplaceWindow()
+        {
+            var camera = new GameObject("Camera").AddComponent<Camera>();
+            camera.gameObject.AddComponent<CameraScroll>();
+            new GameObject("EventSystem").AddComponent<EventSystem>();
+            new GameObject("Money").AddComponent<Text>().gameObject.AddComponent<MoneyVM>();
+            new GameObject("DateTime").AddComponent<Text>().gameObject.AddComponent<DateTimeVM>();
+            Scene.Text(Scene.Window<HelpWindowVM>("HelpWindow", out _).gameObject, "HelpText");
+            var creditWindow = NewCreditWindow(out var creditPanel);
+            var houseWindow = SelectHouseWindow(out var housePanel);
+            var houseObject = House();
+            houseObject.transform.position = new Vector3(10, 0);
+            Scene.List(new GameObject("Store").AddComponent<StoreVM>().gameObject, "ProductsList", null);
+            new GameObject("IndustrialZoneSprite").AddComponent<SpriteRenderer>();
+            new GameObject("SkySprite").AddComponent<SpriteRenderer>();
+            var upperButton = Scene.Child<Button>(new GameObject("UpperPanel"), "CreditsButton");
+            upperButton.interactable = false;
+            WorkplaceWindow(out var workplacePanel);
+            var manager = new GameObject("GameManager").AddComponent<GameManager>();
+            manager.Camera = camera;
+            Time.deltaTime = 0;
+
+            Scene.Call(manager, "Start");
+            Assert.True(creditPanel.activeSelf);
+            Assert.False(Scene.Get<Button>(creditPanel, "CloseButton").interactable);
+            Scene.Get<InputField>(creditPanel, "SumInputField").text = "1000";
+            creditWindow.GetIt();
+            Scene.Call(manager, "Update");
+
+            Assert.True(housePanel.activeSelf);
+            Scene.Get<SpinBox>(housePanel, "WidthSpinBox").Increase();
+            Scene.Get<SpinBox>(housePanel, "WidthSpinBox").Increase();
+            Scene.Get<SpinBox>(housePanel, "FloorsSpinBox").Increase();
+            houseWindow.OkClick();
+            Scene.Call(manager, "Update");
+            Assert.True(upperButton.interactable);
+
+            Input.mousePosition = new Vector3(10 + 3.5f * 2, 2.4f);
+            Input.MouseButtonsDown.Add(0);
+            Scene.Call(manager, "Update");
+            Assert.True(workplacePanel.activeSelf);
+            Row(workplacePanel, Names.NailMachine).onClick.Invoke();
+            var rooms = houseObject.GetComponentsInChildren<RoomVM>();
+            Assert.Equal(new[] { rooms[5] }, rooms.Where(r => r.Room.WorkPlace != null));
+
+            Input.mousePosition = new Vector3(0, 100);
+            Scene.Call(manager, "Update");
+            Input.MouseButtonsDown.Clear();
+            Assert.False(workplacePanel.activeSelf);
+        }
+
+        /// <summary>
+        /// The house's sprite container and the builder of its rooms, whose workplace sprite is
+        /// clicked through a collider.
+        /// </summary>
+        private static GameObject House()
+        {
+            var room = RoomPrefab();
+            var collider = room.transform.Find("WorkPlaceSprite").gameObject.AddComponent<Collider2D>();
+            collider.size = new Vector2(1, 1);
+            collider.gameObject.tag = "Workplace";
+            new GameObject("HouseBuilder").AddComponent<HouseBuilder>().RoomPrefab = room;
+            var house = new GameObject("House");
+            house.AddComponent<AudioSource>();
+            return house;
+        }
+
+        private static NewCreditWindowVM NewCreditWindow(out GameObject panel)
+        {
+            var window = Scene.Window<NewCreditWindowVM>("NewCreditWindow", out panel);
+            Scene.Child<Button>(panel, "CloseButton");
+            Scene.Child<InputField>(panel, "SumInputField");
+            SpinBox(panel, "NumberOfMounthsSpinBox");
+            Scene.Text(panel, "RateText");
+            Scene.Text(panel, "MounthPayText");
+            Scene.Child<Button>(panel, "GetItButton");
+            return window;
+        }
+
+        private static Button Row(GameObject panel, string name)
+        {
+            return panel.GetComponentsInChildren<Button>().Single(r => Scene.TextOf(r, "NameText") == name);
+        }
+
+        private static SelectHouseWindowVM SelectHouseWindow(out GameObject panel)
+        {
+            var window = Scene.Window<SelectHouseWindowVM>("SelectHouseWindow", out panel);
+            Scene.Child<Button>(panel, "CloseButton");
+            SpinBox(panel, "WidthSpinBox");
+            SpinBox(panel, "FloorsSpinBox");
+            Scene.Child<Button>(panel, "OkButton");
+            Scene.Text(panel, "PriceText");
+            return window;
+        }
+
+        private static WorkplaceVM WorkplaceWindow(out GameObject panel)
+        {
+            var window = Scene.Window<WorkplaceVM>("WorkplaceWindow", out panel);
+            Scene.List(panel, "WorkplacesList", Scene.Prefab<Button>("WorkplaceRow", "NameText", "PriceText"));
+            return window;
         }
 
         private static GameObject RoomPrefab()
