@@ -76,7 +76,7 @@ namespace Melranex.Tests
 
         public static string TextOf(Component parent, string childName)
         {
-            return Assets.Scripts.Utils.FindDeepChild(parent.transform, childName).GetComponent<Text>().text;
+            return Get<Text>(parent.gameObject, childName).text;
         }
     }
 }

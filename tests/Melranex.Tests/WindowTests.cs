@@ -236,8 +236,9 @@ namespace Melranex.Tests
             Scene.Call(manager, "Update");
 
             Assert.True(housePanel.activeSelf);
-            Scene.Get<SpinBox>(housePanel, "WidthSpinBox").Increase();
-            Scene.Get<SpinBox>(housePanel, "WidthSpinBox").Increase();
+            var width = Scene.Get<SpinBox>(housePanel, "WidthSpinBox");
+            width.Increase();
+            width.Increase();
             Scene.Get<SpinBox>(housePanel, "FloorsSpinBox").Increase();
             houseWindow.OkClick();
             Scene.Call(manager, "Update");
