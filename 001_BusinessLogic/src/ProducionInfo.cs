@@ -22,7 +22,7 @@ namespace BusinessLogic
             // A laboriousness of 0 makes the rate infinite.
             var ipl = ItemsPerSecond / laboriousness;
             var itemCount = (int)Math.Floor(deltaTime * ipl);
-            deltaTime -= itemCount / ipl;
+            deltaTime -= itemCount > 0 ? itemCount / ipl : 0;
             CurrentProgress += deltaTime * ipl;
             if (CurrentProgress >= 1)
             {

@@ -83,7 +83,7 @@ namespace BusinessLogic
                         {
                             result.Add(item.Key, 0);
                         }
-                        result[item.Key] += productSet.Count * item.Value;
+                        result[item.Key] += productSet.Count * item.Value / recipe.ResultProductSet.Count;
                     }
 
                 }

@@ -64,7 +64,7 @@ namespace BusinessLogic
         public void Stop()
         {
             OrdersKeeper.Orders.Clear();
-            if (ProducionInfo.CurrentProgress > 0)
+            if (ProducionInfo.CurrentProgress > 0 || CurrentOrder != null)
             {
                 ProducionInfo.CurrentProgress = 0;
                 // The progress is still reset above even when there is no order.

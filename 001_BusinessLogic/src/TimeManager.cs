@@ -25,11 +25,11 @@ namespace BusinessLogic
         public bool Running { get { return !_stopped; } }
 
         /// <summary>
-        /// It does not resume while a manual stop is in force.
+        /// It does not resume while a manual or force stop is in force.
         /// </summary>
         public void Continue()
         {
-            if (_manualStopped)
+            if (_manualStopped || _forceStopped)
             {
                 return;
             }

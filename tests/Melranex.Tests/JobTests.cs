@@ -3,6 +3,7 @@ using System.Linq;
 using BusinessLogic;
 using BusinessLogic.Machines;
 using BusinessLogic.Notifications;
+using BusinessLogic.Opponents;
 using Xunit;
 
 namespace Melranex.Tests
@@ -142,11 +143,25 @@ namespace Melranex.Tests
             store.Save(new ProductSet(Names.Iron, 1));
 
             machine.OrdersKeeper.AddOrder(Names.Nail, 10);
-            game.Manager.Update(2.5f);
+            // A line stopped for a frame keeps its progress.
+            machine.ProducionInfo.ItemsPerSecond = 0;
+            game.Manager.Update(1f);
+            machine.ProducionInfo.ItemsPerSecond = 0.5f;
+            game.Manager.Update(1f);
+            game.Manager.Update(1.5f);
 
             Assert.Equal(10, store.Count(Names.Nail));
             Assert.Equal(0, store.Count(Names.Iron));
             Assert.Empty(machine.OrdersKeeper.Orders);
+
+            // Work started while time stands still has taken its iron; removing the machine
+            // gives it back.
+            store.Save(new ProductSet(Names.Iron, 1));
+            machine.OrdersKeeper.AddOrder(Names.Nail, 10);
+            game.Manager.Update();
+            Assert.Equal(0, store.Count(Names.Iron));
+            game.Commander.RemoveWorkplaceCommand.Execute(game.Room(0));
+            Assert.Equal(1, store.Count(Names.Iron));
         }
 
         [Fact]
@@ -171,6 +186,14 @@ namespace Melranex.Tests
             Assert.Equal(1, store.Count(Names.Iron));
             Assert.True(game.Player.Money > money);
             Assert.Empty(office.OrdersKeeper.Orders);
+
+            // A unit taken for a sale started while time stands still goes back when the office
+            // is removed.
+            office.OrdersKeeper.AddFixedSell(Names.Iron, 1);
+            game.Manager.Update();
+            Assert.Equal(0, store.Count(Names.Iron));
+            game.Commander.RemoveWorkplaceCommand.Execute(game.Room(0));
+            Assert.Equal(1, store.Count(Names.Iron));
         }
 
         [Fact]
@@ -240,6 +263,21 @@ namespace Melranex.Tests
                 Assert.NotEqual(100m, money[i]);
                 Assert.Equal(money[i] - 100, game.Info.Opponents[i].PrevMounthProfit);
             }
+
+            // For each unit sold a rival buys the raw materials of one unit: 1 Iron makes 10
+            // Nails, and 1 Wood makes 4 Cellulose, of which 1 makes 5 Toilet paper.
+            var time = new TimeManager(Constants.DefaultStartDate, Constants.SecondsAtMounts);
+            var market = new Market(time);
+            var nailRival = new Opponent("Nails", market, time, 100, Names.Nail, 1);
+            var paperRival = new Opponent("Paper", market, time, 100, Names.ToiletPaper, 1);
+            var nailMoney = 100 + market.GetBuyPrice(Names.Nail) - 0.1m * market.GetSellPrice(Names.Iron);
+            var paperMoney = 100 + market.GetBuyPrice(Names.ToiletPaper) - 0.05m * market.GetSellPrice(Names.Wood);
+            time.Update(1.5f);
+            nailRival.Update();
+            paperRival.Update();
+
+            Assert.Equal(nailMoney, nailRival.Money);
+            Assert.Equal(paperMoney, paperRival.Money);
         }
 
         [Fact]
@@ -272,6 +310,8 @@ namespace Melranex.Tests
 
             game.Manager.Update(1f);
             var stoppedAt = game.Info.TimeManager.CurrentDateTime;
+            // The last open window closing does not resume time either.
+            game.Info.TimeManager.Continue();
             game.Manager.Update(1f);
 
             Assert.Equal(1, less);

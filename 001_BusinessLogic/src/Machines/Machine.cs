@@ -67,7 +67,7 @@ namespace BusinessLogic.Machines
         public void Stop()
         {
             this.OrdersKeeper.Orders.Clear();
-            if (ProducionInfo.CurrentProgress > 0)
+            if (ProducionInfo.CurrentProgress > 0 || this.CurrentRecipe != null)
             {
                 ProducionInfo.CurrentProgress = 0;
 

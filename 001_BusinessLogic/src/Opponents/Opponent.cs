@@ -70,9 +70,9 @@ namespace BusinessLogic.Opponents
                 foreach (var productSet in Recipe.GetBasicIngredients(Recipe))
                 {
                     var name = productSet.Key;
-                    // Sells the ingredient amount needed for one unit of the result, e.g. 4 per 2
-                    // results sells 2.
-                    _market.Sell(this, name, productSet.Value / Recipe.ResultProductSet.Count);
+                    // Sells the ingredient amount needed for one unit of the result, which
+                    // GetBasicIngredients gives per unit.
+                    _market.Sell(this, name, productSet.Value);
                 }
             }
         }
