@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Assets.Scripts.Guild;
 using BusinessLogic;
@@ -15,10 +16,15 @@ public class ProductionWindowVM : MonoBehaviour
 
     public void Initialize(Machine machine)
     {
+        if (_machine != null)
+        {
+            _machine.OrdersKeeper.Changed -= OrdersKeeperChanged;
+        }
+
         _machine = machine;
         RefreshOrders();
         // The order list is fully rebuilt on every change to the order keeper.
-        _machine.OrdersKeeper.Changed += (sender, args) => { RefreshOrders(); };
+        _machine.OrdersKeeper.Changed += OrdersKeeperChanged;
 
         var recipesList = Assets.Scripts.Utils.FindDeepChild(transform, "RecipesList").GetComponent<ListController>();
         recipesList.Clear();
@@ -30,6 +36,11 @@ public class ProductionWindowVM : MonoBehaviour
             recipeItem.Initialize(product, _machine.OrdersKeeper);
         }
         recipesList.UpdateLayout();
+    }
+
+    private void OrdersKeeperChanged(object sender, EventArgs args)
+    {
+        RefreshOrders();
     }
 
     private void RefreshOrders()

@@ -1,3 +1,4 @@
+using System;
 using Assets.Scripts.Guild;
 using BusinessLogic;
 using BusinessLogic.Commands;
@@ -15,10 +16,15 @@ namespace Assets.Scripts
 
         public void Initialize(SalesOffice salesOffice, GetMarketPricesCommand getMarketPricesCommand)
         {
+            if (_salesOffice != null)
+            {
+                _salesOffice.OrdersKeeper.Changed -= OrdersKeeperChanged;
+            }
+
             _salesOffice = salesOffice;
             RefreshOrders();
             // The order list is fully rebuilt on every change to the order keeper.
-            _salesOffice.OrdersKeeper.Changed += (sender, args) => { RefreshOrders(); };
+            _salesOffice.OrdersKeeper.Changed += OrdersKeeperChanged;
 
             var marketList = Utils.FindDeepChild(transform, "MarketList").GetComponent<ListController>();
             marketList.Clear();
@@ -28,6 +34,11 @@ namespace Assets.Scripts
                 marketItem.Initialize(marketGlass, _salesOffice.OrdersKeeper);
             }
             marketList.UpdateLayout();
+        }
+
+        private void OrdersKeeperChanged(object sender, EventArgs args)
+        {
+            RefreshOrders();
         }
 
         private void RefreshOrders()
