@@ -34,12 +34,12 @@ namespace BusinessLogic
             AddMarketGlass(Names.DisposableTableware, 0.05m, 0.8m , 10000, -2000);
             // Machines and the office are single-quantity glasses at a fixed price, so buying them
             // does not change the price.
-            AddMarketGlass("Toilet paper Machine", 120, 120, 1, 0);
-            AddMarketGlass("Sawdust Machine", 80, 80, 1, 0);
-            AddMarketGlass("Plastic Machine", 150, 150, 1, 0);
-            AddMarketGlass("Nail machine", 50, 50, 1, 0);            
-            AddMarketGlass("Woodworking machine", 100, 100, 1, 0);
-			AddMarketGlass("SalesOffice", 40, 40, 1, 0);
+            AddMarketGlass(Names.ToiletPaperMachine, 120, 120, 1, 0);
+            AddMarketGlass(Names.SawdustMachine, 80, 80, 1, 0);
+            AddMarketGlass(Names.PlasticMachine, 150, 150, 1, 0);
+            AddMarketGlass(Names.NailMachine, 50, 50, 1, 0);            
+            AddMarketGlass(Names.WoodworkingMachine, 100, 100, 1, 0);
+			AddMarketGlass(Names.SalesOffice, 40, 40, 1, 0);
         }
 
         public List<MarketGlass> MarketGlasses { get; }

@@ -35,7 +35,7 @@ namespace BusinessLogic
         public static string Toys = "Toys";
 
         /// <summary>
-        /// These must match the literal names used when adding the machine glasses in Market.
+        /// Workplace names: the market's glasses for them and WorkplaceFactory's cases use these.
         /// </summary>
         public const string NailMachine = "Nail machine";
         public const string PlasticMachine = "Plastic Machine";

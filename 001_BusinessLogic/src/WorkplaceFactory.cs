@@ -48,18 +48,18 @@ namespace BusinessLogic
         {
             switch (name)
             {
-                case "Nail machine":
-                case "Woodworking machine":
-                case "Plastic Machine":
-                case "Toilet paper Machine":
-                case "Sawdust Machine":
+                case Names.NailMachine:
+                case Names.WoodworkingMachine:
+                case Names.PlasticMachine:
+                case Names.ToiletPaperMachine:
+                case Names.SawdustMachine:
                     {
                         var machine = new Machine(name, _store, _observer);
                         FillRecipes(machine);
                         return machine;
                     }
 
-                case "SalesOffice":
+                case Names.SalesOffice:
                     return new SalesOffice(_player, _store, _market, _observer);
 
                 default:
@@ -82,11 +82,11 @@ namespace BusinessLogic
         {
             _machineRecipesBinding = new Dictionary<string, HashSet<string>>();
 
-            AddRecipeToMachine("Nail machine", Names.Nail);
-            AddRecipeToMachine("Woodworking machine", Names.Board);
-            AddRecipeToMachine("Sawdust Machine", Names.Cellulose);
-            AddRecipeToMachine("Toilet paper Machine", Names.ToiletPaper);
-            AddRecipeToMachine("Plastic Machine", Names.DisposableTableware);
+            AddRecipeToMachine(Names.NailMachine, Names.Nail);
+            AddRecipeToMachine(Names.WoodworkingMachine, Names.Board);
+            AddRecipeToMachine(Names.SawdustMachine, Names.Cellulose);
+            AddRecipeToMachine(Names.ToiletPaperMachine, Names.ToiletPaper);
+            AddRecipeToMachine(Names.PlasticMachine, Names.DisposableTableware);
         }
 
         private static void FillRecipes(Machine machine)

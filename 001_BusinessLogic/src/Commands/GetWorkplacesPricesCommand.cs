@@ -12,19 +12,16 @@ namespace BusinessLogic.Commands
             _market = market;
         }
 
-        /// <summary>
-        /// Names must match the market's workplace names exactly, including case and spacing.
-        /// </summary>
         public List<WorkplacePriceInfo> Execute()
         {
             return new List<WorkplacePriceInfo>
             {
-                GetPrice("SalesOffice"),
-                GetPrice("Nail machine"),
-                GetPrice("Plastic Machine"),
-                GetPrice("Sawdust Machine"),
-                GetPrice("Toilet paper Machine"),
-                GetPrice("Woodworking machine")
+                GetPrice(Names.SalesOffice),
+                GetPrice(Names.NailMachine),
+                GetPrice(Names.PlasticMachine),
+                GetPrice(Names.SawdustMachine),
+                GetPrice(Names.ToiletPaperMachine),
+                GetPrice(Names.WoodworkingMachine)
             };
         }
 

@@ -41,7 +41,7 @@ namespace BusinessLogic.GameStates
         /// </summary>
         public void Start()
         {
-            var timeManager = new TimeManager(new DateTime(1990, 1, 1), Constants.DefaultTimeRatio);
+            var timeManager = new TimeManager(Constants.DefaultStartDate, Constants.DefaultTimeRatio);
             var market = new Market(timeManager);
             var notifier = new Notifier();
             var player = new Player(0, timeManager);

@@ -17,7 +17,7 @@ namespace BusinessLogic.Payments
         public PaymentSystem(Player player, TimeManager timeManager)
         {
             _player = player;
-            _timeManager = timeManager ?? new TimeManager(new DateTime(1990, 1, 1), 3600f);
+            _timeManager = timeManager ?? new TimeManager(Constants.DefaultStartDate, 3600f);
             _payments = new List<Payment>();
         }
 
