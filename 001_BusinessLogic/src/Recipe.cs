@@ -73,7 +73,7 @@ namespace BusinessLogic
                         result.Add(productSet.ProductName, 0);
                     }
                     // Decimal division keeps fractions, such as 1 Iron for 10 Nails giving 0.1.
-                    result[productSet.ProductName] += (decimal)productSet.Count / (decimal)recipe.ResultProductSet.Count;
+                    result[productSet.ProductName] += (decimal)productSet.Count / recipe.ResultProductSet.Count;
                 }
                 else
                 {

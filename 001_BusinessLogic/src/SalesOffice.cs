@@ -122,7 +122,7 @@ namespace BusinessLogic
                 {
                     _market.Buy(_player, productSet);
                 }
-                var order = (SaleOrder)OrdersKeeper.ReduceCount(productSet);
+                var order = OrdersKeeper.ReduceCount(productSet);
                 if (order.Finished)
                 {
                     Say(string.Format(LogMessages.OrderExecuted, order.InitialToString()));

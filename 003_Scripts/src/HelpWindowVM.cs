@@ -8,7 +8,7 @@ public class HelpWindowVM : MonoBehaviour
     {
         // The window is shown before the text is set; both act on the same hierarchy under this
         // object.
-        Assets.Scripts.Utils.FindDeepComponent<ClosableWindow>(this.transform).Show();
+        Utils.FindDeepComponent<ClosableWindow>(transform).Show();
         Utils.SetDeepChildText(gameObject, "HelpText", text);
     }
 }

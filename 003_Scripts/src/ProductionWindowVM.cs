@@ -49,8 +49,7 @@ public class ProductionWindowVM : MonoBehaviour
             .GetComponent<ListController>();
         currentOrdersList.Clear();
         // Fixed orders come before infinite ones, following the method's name.
-        var ordersVMs = _machine.OrdersKeeper.GetFixedBeforeInfinite();
-        foreach (var order in ordersVMs)
+        foreach (var order in _machine.OrdersKeeper.GetFixedBeforeInfinite())
         {
             var orderItem = currentOrdersList.AddItem().GetComponent<ProductionOrderVM>();
             orderItem.Initialize(order);

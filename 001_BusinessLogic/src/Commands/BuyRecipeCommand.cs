@@ -39,7 +39,7 @@ namespace BusinessLogic.Commands
 
             foreach (var room in _player.House.GetRooms())
             {
-                var machine = room.WorkPlace as BusinessLogic.Machines.Machine;
+                var machine = room.WorkPlace as Machine;
                 if (machine != null && position.Recipe.MachineNames.Contains(machine.Name))
                 {
                     machine.Recipes.Add(position.Recipe);

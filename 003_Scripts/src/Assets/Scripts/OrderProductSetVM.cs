@@ -47,10 +47,9 @@ namespace Assets.Scripts
                 return;
             }
             _amountInputField.interactable = true;
-            var cc = _amountInputField.text;
             int amount;
             // Any int that parses is accepted, including zero and negatives.
-            if (int.TryParse(cc, out amount))
+            if (int.TryParse(_amountInputField.text, out amount))
             {
                 Amount = amount;
             }

@@ -10,11 +10,11 @@ namespace Assets.Scripts
     public class OrderProductSetWindowVM : MonoBehaviour
     {
         private Button _okButton;
-        private BusinessLogic.Orders.OrderKeeper _orderKeeper;
+        private OrderKeeper _orderKeeper;
         private OrderProductSetVM _orderProductSet;
         private BusinessLogic.Recipe _recipe;
 
-        public void Initialize(BusinessLogic.Recipe recipe, BusinessLogic.Orders.OrderKeeper orderKeeper)
+        public void Initialize(BusinessLogic.Recipe recipe, OrderKeeper orderKeeper)
         {
             _recipe = recipe;
             _orderKeeper = orderKeeper;
