@@ -20,10 +20,10 @@ namespace BusinessLogic
         public int Update(float deltaTime, float laboriousness = 1)        
         {
             // A laboriousness of 0 makes the rate infinite.
-            var ipl = ItemsPerSecond / laboriousness;
-            var itemCount = (int)Math.Floor(deltaTime * ipl);
-            deltaTime -= itemCount > 0 ? itemCount / ipl : 0;
-            CurrentProgress += deltaTime * ipl;
+            var rate = ItemsPerSecond / laboriousness;
+            var itemCount = (int)Math.Floor(deltaTime * rate);
+            deltaTime -= itemCount > 0 ? itemCount / rate : 0;
+            CurrentProgress += deltaTime * rate;
             if (CurrentProgress >= 1)
             {
                 itemCount++;

@@ -29,11 +29,11 @@ public class ProductionWindowVM : MonoBehaviour
         var recipesList = Assets.Scripts.Utils.FindDeepChild(transform, "RecipesList").GetComponent<ListController>();
         recipesList.Clear();
         // Recipes are sorted by product name so their order is stable.
-        var orderedProducts = machine.Recipes.OrderBy(p => p.ResultProductSet.ProductName);
-        foreach (var product in orderedProducts)
+        var orderedRecipes = machine.Recipes.OrderBy(p => p.ResultProductSet.ProductName);
+        foreach (var recipe in orderedRecipes)
         {
             var recipeItem = recipesList.AddItem().GetComponent<RecipeItemVM>();
-            recipeItem.Initialize(product, _machine.OrdersKeeper);
+            recipeItem.Initialize(recipe, _machine.OrdersKeeper);
         }
         recipesList.UpdateLayout();
     }

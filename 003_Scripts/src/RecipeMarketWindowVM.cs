@@ -22,11 +22,11 @@ public class RecipeMarketWindowVM : MonoBehaviour
             .GetComponent<Assets.Scripts.Guild.ListController>();
         // Clearing first keeps repeated Initialize calls from adding duplicate rows.
         recipesList.Clear();
-        var orderedProducts = getRecipeMarketPositionsCommand.Execute().OrderBy(p => p.Recipe.ResultProductSet.ProductName);
-        foreach (var product in orderedProducts)
+        var orderedPositions = getRecipeMarketPositionsCommand.Execute().OrderBy(p => p.Recipe.ResultProductSet.ProductName);
+        foreach (var position in orderedPositions)
         {
             var recipeMarketPosition = recipesList.AddItem().GetComponent<Assets.Scripts.RecipeMarketPositionVM>();
-            recipeMarketPosition.Initialize(product, buyRecipeCommand);
+            recipeMarketPosition.Initialize(position, buyRecipeCommand);
         }
         recipesList.UpdateLayout();
     }

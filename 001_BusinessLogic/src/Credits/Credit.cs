@@ -79,9 +79,9 @@ namespace BusinessLogic.Credits
         /// </summary>
         private static decimal Koef(decimal yearRate, int T)
         {
-            return MounthPay(yearRate) / (decimal)(1 - Math.Pow((double)(1 + MounthPay(yearRate)), -T));
+            return MounthRate(yearRate) / (decimal)(1 - Math.Pow((double)(1 + MounthRate(yearRate)), -T));
         }
-        private static decimal MounthPay(decimal yearRate)
+        private static decimal MounthRate(decimal yearRate)
         {
             // Turns a yearly percent into a monthly fraction: 12 becomes 0.01.
             return yearRate / 1200m;

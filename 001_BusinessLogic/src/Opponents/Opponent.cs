@@ -67,12 +67,12 @@ namespace BusinessLogic.Opponents
             {
                 _market.Buy(this, Recipe.ResultProductSet.ProductName, 1);
 
-                foreach (var productSet in Recipe.GetBasicIngredients(Recipe))
+                foreach (var ingredient in Recipe.GetBasicIngredients(Recipe))
                 {
-                    var name = productSet.Key;
+                    var name = ingredient.Key;
                     // Sells the ingredient amount needed for one unit of the result, which
                     // GetBasicIngredients gives per unit.
-                    _market.Sell(this, name, productSet.Value);
+                    _market.Sell(this, name, ingredient.Value);
                 }
             }
         }

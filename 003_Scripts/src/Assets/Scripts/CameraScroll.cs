@@ -27,10 +27,10 @@ namespace Assets.Scripts
 
         public void CenterTo(Vector2 center)
         {
-            // Despite the name, this is the world point under the screen centre; shifting by the
-            // difference puts the target there.
-            var leftCorner = _camera.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height / 2f));
-            var shift = new Vector3(center.x, center.y) - leftCorner;
+            // The world point under the screen centre; shifting by the difference puts the target
+            // there.
+            var screenCenter = _camera.ScreenToWorldPoint(new Vector3(Screen.width / 2f, Screen.height / 2f));
+            var shift = new Vector3(center.x, center.y) - screenCenter;
             Move(new Vector3(shift.x, shift.y, 0.0f));
         }
 
@@ -49,8 +49,8 @@ namespace Assets.Scripts
         {
             // Targets a quarter of the screen width from the left, so the point lands left of
             // centre, leaving room on the right.
-            var leftCorner = _camera.ScreenToWorldPoint(new Vector3(Screen.width / 4f,Screen.height / 2f));
-            var shift = new Vector3(center.x, center.y) - leftCorner;
+            var screenLeftCenter = _camera.ScreenToWorldPoint(new Vector3(Screen.width / 4f,Screen.height / 2f));
+            var shift = new Vector3(center.x, center.y) - screenLeftCenter;
             Move(new Vector3(shift.x, shift.y, 0.0f));
         }
 

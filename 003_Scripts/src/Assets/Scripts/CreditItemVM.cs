@@ -9,7 +9,7 @@ namespace Assets.Scripts
     {
         private CloseCreditCommand _closeCreditCommand;
         private Credit _credit;
-        private ExtraPayCreditCommand _extrpaPayCommand;
+        private ExtraPayCreditCommand _extraPayCommand;
         CalculateCreditEndDateCommand _calculateCreditEndDateCommand;
 
         public void Click()
@@ -17,7 +17,7 @@ namespace Assets.Scripts
             // There is one shared payment window in the scene; it is refilled with this credit
             // each time.
             var window = FindObjectOfType<EarlyCreditPaymentWindowVM>();
-            window.Initialize(_credit, _closeCreditCommand, _extrpaPayCommand);
+            window.Initialize(_credit, _closeCreditCommand, _extraPayCommand);
             window.GetComponent<ClosableWindow>().Show();
         }
 
@@ -25,7 +25,7 @@ namespace Assets.Scripts
         {
             _credit = credit;
             _closeCreditCommand = commander.CloseCreditCommand;
-            _extrpaPayCommand = commander.ExtraPayCreditCommand;
+            _extraPayCommand = commander.ExtraPayCreditCommand;
             _calculateCreditEndDateCommand = commander.CalculateCreditEndDateCommand;
             Refresh();
             // Assignment, not +=, replaces any earlier handler, so only the last item bound to a

@@ -123,7 +123,7 @@ namespace Assets.Scripts
 
             // The credit window is forced open at start, passing false where the credits window
             // passes true.
-            ShowUncloasbleNewCreditWindow();
+            ShowUnclosableNewCreditWindow();
 
             ShowHelp("В начале игры вам предлагается взять кредит на производственные нужды.");
         }
@@ -159,10 +159,10 @@ namespace Assets.Scripts
             // of the sky sprite.
             var leftBottomCorner = zoneSprite.bounds.min;
             zoneSprite = GameObject.Find("SkySprite").GetComponent<SpriteRenderer>();
-            var rightTopCornet = zoneSprite.bounds.max;
+            var rightTopCorner = zoneSprite.bounds.max;
 
             var cameraScroll = FindObjectOfType<CameraScroll>();
-            cameraScroll.Initialize(leftBottomCorner, rightTopCornet);
+            cameraScroll.Initialize(leftBottomCorner, rightTopCorner);
 
             GameObject upperPanel = GameObject.Find("UpperPanel");
             Button[] buttons = upperPanel.GetComponentsInChildren<Button>();
@@ -183,12 +183,12 @@ namespace Assets.Scripts
 
         private void OnLessZeroMoney(object o, EventArgs eventArgs)
         {
-            ShowUncloasbleNewCreditWindow();
+            ShowUnclosableNewCreditWindow();
 
             ShowHelp("Когда денег становится меньше 0, необходимо взять кредит, чтобы продолжить производство.");
         }
 
-        private void ShowUncloasbleNewCreditWindow()
+        private void ShowUnclosableNewCreditWindow()
         {
             var creditWindow = FindObjectOfType<NewCreditWindowVM>();
             creditWindow.Initialize(_creditManager, false);

@@ -24,11 +24,11 @@ namespace Assets.Scripts
 
             // Only positive values get "+"; negative ones already carry "-" from formatting, and
             // zero gets no sign.
-            Utils.SetDeepChildText(gameObject, "PrevMounthProfitText", "Last mounth profit: " + Sigh(_opponent.PrevMounthProfit) + _opponent.PrevMounthProfit.ToString("F"));
+            Utils.SetDeepChildText(gameObject, "PrevMounthProfitText", "Last mounth profit: " + Sign(_opponent.PrevMounthProfit) + _opponent.PrevMounthProfit.ToString("F"));
             if (!_opponent.Bankrupt)
             {
                 Utils.SetDeepChildText(gameObject, "MoneyText",
-                    "Money: " + Sigh(_opponent.Money) + _opponent.Money.ToString("F"));
+                    "Money: " + Sign(_opponent.Money) + _opponent.Money.ToString("F"));
             }
             else
             {
@@ -41,7 +41,7 @@ namespace Assets.Scripts
         /// <summary>
         /// Sign prefix for display only.
         /// </summary>
-        private static string Sigh(decimal number)
+        private static string Sign(decimal number)
         {
             return number > 0 ? "+" : string.Empty;
         }

@@ -84,7 +84,7 @@ namespace Assets.Scripts
                                  : Resources.Load<Sprite>("Sprites/worker");
             Utils.SetActive(transform, "EmployeeStubSprite", Room.Employee == null);
 
-            var workPlace = Utils.GetSpriteRenderer(transform, "WorkPlaceSprite");
+            var workPlaceSprite = Utils.GetSpriteRenderer(transform, "WorkPlaceSprite");
             string workPlaceName = null;
             if (Room.WorkPlace is Machine)
             {
@@ -95,7 +95,7 @@ namespace Assets.Scripts
             {
                 workPlaceName = "Sprites/Office";
             }
-            workPlace.sprite = workPlaceName == null ? null : Resources.Load<Sprite>(workPlaceName);
+            workPlaceSprite.sprite = workPlaceName == null ? null : Resources.Load<Sprite>(workPlaceName);
             RefreshProductSprite();
             if (Room.WorkPlace != null)
             {

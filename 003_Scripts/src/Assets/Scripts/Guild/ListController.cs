@@ -52,8 +52,8 @@ namespace Assets.Scripts.Guild
         /// </summary>
         public void UpdateLayout()
         {
-            var rectTransfrom = ContentPanel.GetComponent<RectTransform>();
-            LayoutRebuilder.ForceRebuildLayoutImmediate(rectTransfrom);
+            var rectTransform = ContentPanel.GetComponent<RectTransform>();
+            LayoutRebuilder.ForceRebuildLayoutImmediate(rectTransform);
         }
 
     }
