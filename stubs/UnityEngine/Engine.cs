@@ -1,5 +1,5 @@
 // A stand-in for the Unity engine: input, time, camera, sprites, sound and assets, with only the
-// members that 003_Scripts calls. Where Unity would draw, play a sound or load an asset, it does
+// members that Scripts calls. Where Unity would draw, play a sound or load an asset, it does
 // nothing; a hit test finds the colliders' boxes; the input and time it reports are whatever has
 // been set.
 using System;

@@ -1,5 +1,5 @@
 // A stand-in for the Unity engine, not Unity itself: an in-memory tree of game objects and their
-// components, with only the members that 003_Scripts calls. Nothing is drawn, and each position is
+// components, with only the members that Scripts calls. Nothing is drawn, and each position is
 // a plain vector relative to the parent, with no rotation or scale. Searches among children include
 // inactive objects; the scene-wide searches (FindObjectOfType, FindObjectsOfType, GameObject.Find)
 // see active ones only.

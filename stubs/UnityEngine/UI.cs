@@ -1,5 +1,5 @@
 // A stand-in for the Unity engine's UI, events, event system and scenes, with only the members that
-// 003_Scripts calls. Nothing is drawn or laid out, and the pointer is over nothing.
+// Scripts calls. Nothing is drawn or laid out, and the pointer is over nothing.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.Events;

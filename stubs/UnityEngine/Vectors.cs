@@ -1,4 +1,4 @@
-// A stand-in for the Unity engine: the plain value types that 003_Scripts uses.
+// A stand-in for the Unity engine: the plain value types that Scripts uses.
 namespace UnityEngine
 {
     public struct Vector2
