@@ -154,12 +154,12 @@ namespace Assets.Scripts
             var storeController = FindObjectOfType<StoreVM>();
             storeController.Initialize(_player.House.Store);
 
-            var zoneSprite = GameObject.Find("IndustrialZoneSprite").GetComponent<SpriteRenderer>();
+            var sprite = GameObject.Find("IndustrialZoneSprite").GetComponent<SpriteRenderer>();
             // The scroll bounds span from the bottom-left of the industrial zone to the top-right
             // of the sky sprite.
-            var leftBottomCorner = zoneSprite.bounds.min;
-            zoneSprite = GameObject.Find("SkySprite").GetComponent<SpriteRenderer>();
-            var rightTopCorner = zoneSprite.bounds.max;
+            var leftBottomCorner = sprite.bounds.min;
+            sprite = GameObject.Find("SkySprite").GetComponent<SpriteRenderer>();
+            var rightTopCorner = sprite.bounds.max;
 
             var cameraScroll = FindObjectOfType<CameraScroll>();
             cameraScroll.Initialize(leftBottomCorner, rightTopCorner);
